@@ -33,7 +33,8 @@ namespace Elvavex.ImportLib.Models
             }
             // Throws for relative paths; an absolute url or file path is required.
             Uri uri = new Uri(fileOrUrl);
-            var tmp = Path.Combine(TempPath!, uri.LocalPath.Replace('/', Path.DirectorySeparatorChar).TrimStart(Path.DirectorySeparatorChar));
+            // A drive's colon becomes a separator, so a local file path still maps inside TempPath.
+            var tmp = Path.Combine(TempPath!, uri.LocalPath.Replace('/', Path.DirectorySeparatorChar).Replace(Path.VolumeSeparatorChar, Path.DirectorySeparatorChar).TrimStart(Path.DirectorySeparatorChar));
             if (createDirectory)
              
             {
