@@ -45,7 +45,7 @@ namespace Elvavex.ImportLib
             }
         }
 
-        public virtual IEnumerable<From> ReadCsv(string physicalPath,Models.CsvOptions csvOptions)
+        public virtual IEnumerable<From> ReadCsv(string physicalPath,CsvOptions csvOptions)
         {
             using (var reader = new StreamReader(physicalPath, csvOptions.Encoding))
             using (var csv = new CsvReader(reader, CultureInfo.InvariantCulture))

@@ -36,9 +36,7 @@ namespace Elvavex.ImportLib.Models
             // A drive's colon becomes a separator, so a local file path still maps inside TempPath.
             var tmp = Path.Combine(TempPath!, uri.LocalPath.Replace('/', Path.DirectorySeparatorChar).Replace(Path.VolumeSeparatorChar, Path.DirectorySeparatorChar).TrimStart(Path.DirectorySeparatorChar));
             if (createDirectory)
-             
             {
-
                 // Creates only the parent folders of a missing file, never the file itself.
                 if (!File.Exists(tmp))
                 {
@@ -47,8 +45,6 @@ namespace Elvavex.ImportLib.Models
                 }
             }
             return tmp;
-
-
         }
     }
 }
